@@ -3,7 +3,8 @@ using System.Net;
 using System.Windows;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.UnityExtensions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using Ixtelin.DalveLioCommon;
 
 namespace Ixtelin.DalveLioApp;
@@ -27,16 +28,16 @@ public class BootStrapper : UnityBootstrapper
 	protected override DependencyObject CreateShell()
 	{
 		ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
-		ShellSplashScreen shellSplashScreen = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<ShellSplashScreen>(base.Container, Array.Empty<ResolverOverride>());
+		ShellSplashScreen shellSplashScreen = Unity.UnityContainerExtensions.Resolve<ShellSplashScreen>(base.Container, Array.Empty<ResolverOverride>());
 		shellSplashScreen.Show();
 		return shellSplashScreen;
 	}
 
 	protected override void InitializeModules()
 	{
-		IModule module = ((!isUninstallFlag) ? ((IModule)Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<MainModule>(base.Container, Array.Empty<ResolverOverride>())) : ((IModule)Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<MainModuleUninstall>(base.Container, Array.Empty<ResolverOverride>())));
-		Microsoft.Practices.Unity.UnityContainerExtensions.RegisterInstance<bool>(base.Container, "CanShowDevice", canShowDevice);
-		Microsoft.Practices.Unity.UnityContainerExtensions.RegisterInstance<string>(base.Container, "Culture", customzieCulture);
+		IModule module = ((!isUninstallFlag) ? ((IModule)Unity.UnityContainerExtensions.Resolve<MainModule>(base.Container, Array.Empty<ResolverOverride>())) : ((IModule)Unity.UnityContainerExtensions.Resolve<MainModuleUninstall>(base.Container, Array.Empty<ResolverOverride>())));
+		Unity.UnityContainerExtensions.RegisterInstance<bool>(base.Container, "CanShowDevice", canShowDevice);
+		Unity.UnityContainerExtensions.RegisterInstance<string>(base.Container, "Culture", customzieCulture);
 		module.Initialize();
 	}
 }
