@@ -1,12 +1,36 @@
+using System.IO;
+using System.Windows;
+using Microsoft.Practices.Prism.Events;
 using Ixtelin.DalveLioCommon;
 
 namespace Ixtelin.DalveLioApp
 {
+    /// <summary>
+    /// Deletes the files of the install folder, then the folder.
+    /// </summary>
     public partial class UninstallPage : IxtelinWindowControlBase
     {
-        public UninstallPage()
+        private readonly IEventAggregator eventAggregator;
+
+        public UninstallPage(IEventAggregator eventAggregator)
         {
             this.InitializeComponent();
+            this.eventAggregator = eventAggregator;
+        }
+
+        private void OnUninstallClick(object sender, RoutedEventArgs e)
+        {
+            this.Progress.Start(this.eventAggregator, this.FirstPart, report =>
+            {
+                var files = Directory.GetFiles(ProgressPart.InstallFolder, "*", SearchOption.AllDirectories);
+                for (var i = 0; i < files.Length; i++)
+                {
+                    File.Delete(files[i]);
+                    report((i + 1.0) / files.Length);
+                }
+
+                Directory.Delete(ProgressPart.InstallFolder, true);
+            }, "DalveLio is uninstalled.");
         }
     }
 }
