@@ -29,8 +29,9 @@ namespace Ixtelin.DalveLioApp
             var culture = this.unityContainer.Resolve<string>("Culture");
             if (!string.IsNullOrEmpty(culture))
             {
-                Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
-                Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
+                var cultureInfo = new CultureInfo(culture);
+                Thread.CurrentThread.CurrentCulture = cultureInfo;
+                Thread.CurrentThread.CurrentUICulture = cultureInfo;
             }
 
             var page = this.unityContainer.Resolve(this.PageType);

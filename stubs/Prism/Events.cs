@@ -55,9 +55,10 @@ namespace Microsoft.Practices.Prism.Events
             }
 
             var dispatcher = Application.Current.Dispatcher;
+            var onDispatcher = dispatcher.CheckAccess();
             foreach (var action in subscribers)
             {
-                if (dispatcher.CheckAccess())
+                if (onDispatcher)
                     action(payload);
                 else
                     dispatcher.BeginInvoke(action, payload);
