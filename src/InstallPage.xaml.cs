@@ -34,6 +34,7 @@ namespace Ixtelin.DalveLioApp
             manifestDownloadEvent.Publish(new ManifestDownloadEventArgs { IsBeginning = true });
             try
             {
+                var folder = ProgressPart.InstallFolder;
                 using (var client = new WebClient())
                 {
                     var manifest = XDocument.Parse(await client.DownloadStringTaskAsync(this.manifestUri)).Root;
@@ -58,11 +59,12 @@ namespace Ixtelin.DalveLioApp
         {
             this.Progress.Start(this.eventAggregator, this.FirstPart, report =>
             {
+                var folder = ProgressPart.InstallFolder;
                 using (var client = new WebClient())
                 {
                     for (var i = 0; i < this.fileNames.Length; i++)
                     {
-                        var target = Path.Combine(ProgressPart.InstallFolder, this.fileNames[i]);
+                        var target = Path.Combine(folder, this.fileNames[i]);
                         Directory.CreateDirectory(Path.GetDirectoryName(target));
                         client.DownloadFile(new Uri(this.manifestUri, this.fileNames[i]), target);
                         report((i + 1.0) / this.fileNames.Length);

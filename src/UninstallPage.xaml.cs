@@ -22,14 +22,15 @@ namespace Ixtelin.DalveLioApp
         {
             this.Progress.Start(this.eventAggregator, this.FirstPart, report =>
             {
-                var files = Directory.GetFiles(ProgressPart.InstallFolder, "*", SearchOption.AllDirectories);
+                var folder = ProgressPart.InstallFolder;
+                var files = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
                 for (var i = 0; i < files.Length; i++)
                 {
                     File.Delete(files[i]);
                     report((i + 1.0) / files.Length);
                 }
 
-                Directory.Delete(ProgressPart.InstallFolder, true);
+                Directory.Delete(folder, true);
             }, "DalveLio is uninstalled.");
         }
     }
