@@ -34,7 +34,6 @@ namespace Ixtelin.DalveLioApp
             manifestDownloadEvent.Publish(new ManifestDownloadEventArgs { IsBeginning = true });
             try
             {
-                var folder = ProgressPart.InstallFolder;
                 using (var client = new WebClient())
                 {
                     var manifest = XDocument.Parse(await client.DownloadStringTaskAsync(this.manifestUri)).Root;
