@@ -4,7 +4,6 @@ using System.Windows;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.UnityExtensions;
 using Unity;
-using Unity.Resolution;
 using Ixtelin.DalveLioCommon;
 
 namespace Ixtelin.DalveLioApp;
@@ -15,36 +14,36 @@ public class BootStrapper : UnityBootstrapper
 
 	private bool isUninstallFlag;
 
-	private string customzieCulture = string.Empty;
+	private string customCulture = string.Empty;
 
-	public void RunWithUninstall(bool isUninstall, bool canShowDevice, string customzieCulture = "")
+	public void RunWithUninstall(bool isUninstall, bool canShowDevice, string customCulture = "")
 	{
 		isUninstallFlag = isUninstall;
 		this.canShowDevice = canShowDevice;
-		this.customzieCulture = customzieCulture;
+		this.customCulture = customCulture;
 		Run();
 	}
 
 	protected override DependencyObject CreateShell()
 	{
 		ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
-		ShellSplashScreen shellSplashScreen = Unity.UnityContainerExtensions.Resolve<ShellSplashScreen>(base.Container, Array.Empty<ResolverOverride>());
+		ShellSplashScreen shellSplashScreen = Container.Resolve<ShellSplashScreen>();
 		shellSplashScreen.Show();
 		return shellSplashScreen;
 	}
 
 	protected override void InitializeModules()
 	{
-		IModule module = ((!isUninstallFlag) ? ((IModule)Unity.UnityContainerExtensions.Resolve<MainModule>(base.Container, Array.Empty<ResolverOverride>())) : ((IModule)Unity.UnityContainerExtensions.Resolve<MainModuleUninstall>(base.Container, Array.Empty<ResolverOverride>())));
-		Unity.UnityContainerExtensions.RegisterInstance<bool>(base.Container, "CanShowDevice", canShowDevice);
-		Unity.UnityContainerExtensions.RegisterInstance<string>(base.Container, "Culture", customzieCulture);
+		IModule module = !isUninstallFlag ? Container.Resolve<MainModule>() : Container.Resolve<MainModuleUninstall>();
+		Container.RegisterInstance("CanShowDevice", canShowDevice);
+		Container.RegisterInstance("Culture", customCulture);
 		module.Initialize();
 	}
 }
 public static class BootStrapperInitializer
 {
-	public static void Initialize(bool isUninstall, bool canShowDevice, string customzieCulture = "")
+	public static void Initialize(bool isUninstall, bool canShowDevice, string customCulture = "")
 	{
-		new BootStrapper().RunWithUninstall(isUninstall, canShowDevice, customzieCulture);
+		new BootStrapper().RunWithUninstall(isUninstall, canShowDevice, customCulture);
 	}
 }
