@@ -54,8 +54,7 @@ public class App : Application, IComponentConnector
 			}
 			log?.Fatal("Unhandled Exception", (Exception)e.ExceptionObject);
 		};
-		SingleInstanceManager singleInstanceManager = new SingleInstanceManager();
-		singleInstanceManager.Run(args);
+		new SingleInstanceManager().Run(args);
 	}
 
 	[DebuggerNonUserCode]

@@ -89,7 +89,7 @@ public class Shell : Window, IComponentConnector
 			if (inProgressCount == 0)
 			{
 				System.Windows.Application.Current.MainWindow.Cursor = System.Windows.Input.Cursors.Arrow;
-				if (((ContentControl)(MainContent.Content as IxtelinWindowControlBase))?.Content is System.Windows.UIElement content)
+				if ((MainContent.Content as IxtelinWindowControlBase)?.Content is UIElement content)
 				{
 					content.IsHitTestVisible = true;
 				}
@@ -97,7 +97,7 @@ public class Shell : Window, IComponentConnector
 			else if (args.IsBeginning && inProgressCount == 1)
 			{
 				System.Windows.Application.Current.MainWindow.Cursor = System.Windows.Input.Cursors.Wait;
-				if (((ContentControl)(MainContent.Content as IxtelinWindowControlBase))?.Content is System.Windows.UIElement content2)
+				if ((MainContent.Content as IxtelinWindowControlBase)?.Content is UIElement content2)
 				{
 					content2.IsHitTestVisible = false;
 				}

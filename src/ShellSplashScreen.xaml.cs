@@ -24,7 +24,6 @@ namespace Ixtelin.DalveLioApp
         private readonly IEventAggregator eventAggregator;
         private readonly Shell shell;
         private readonly IUnityContainer unityContainer;
-        private Border border;
         private object cursorLock = new object();
         private int inProgressCount = 0; // reference counting for cursor changes
 
