@@ -1,4 +1,3 @@
-using System;
 using System.Net;
 using System.Windows;
 using Microsoft.Practices.Prism.Modularity;
